@@ -112,7 +112,7 @@ public class ExitCarScript : MonoBehaviour
 	/// </summary>
 	public void OkButtonclicked ()
 	{
-		FindObjectOfType<ChallanPositionScript>().DialougeBoxFalse ();
+		FindObjectOfType<ObjectiveDialogScript>().HideObjectiveDialog ();
 		GPsound.enabled = false;
 		Invoke ("ShowDancingDialog", 1.0f);
 	}
