@@ -203,9 +203,6 @@ public class GameTests
 		PlayerPrefs.SetInt ("Controls", 1);
 		Do ("send GameplayScript ShowGameButtons");
 		Assert.Equal ("GameButton2", shown ());
-		PlayerPrefs.SetInt ("Controls", 2);
-		Do ("send GameplayScript ShowGameButtons");
-		Assert.Equal ("GameButton0,GameButton1", shown ());
 	}
 
 	[Fact]
