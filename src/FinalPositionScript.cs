@@ -94,7 +94,8 @@ public class FinalPositionScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Leaving the zone resets the fill, so the wait starts over on the next entry.
+	/// Leaving the zone resets the fill, so the wait starts over on the next entry, and turns the
+	/// main camera that the entry turned off back on.
 	/// </summary>
 	void OnTriggerExit (Collider other)
 	{
@@ -102,6 +103,7 @@ public class FinalPositionScript : MonoBehaviour
 			isInParkingPosition = false;
 			parkingImage.fillAmount = 0.0f;
 			parkingImage.gameObject.SetActive (false);
+			MainCamera.GetComponent<Camera> ().enabled = true;
 		}
 	}
 }

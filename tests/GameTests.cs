@@ -339,8 +339,10 @@ public class GameTests
 		Do ("leave FinalPositionScript");
 		Assert.Equal (0f, fill.fillAmount);
 		Assert.False (Active ("parkingImage"));
+		Assert.True (Get ("MainCamera").GetComponent<Camera> ().enabled);
 
 		Do ("enter FinalPositionScript");
+		Assert.False (Get ("MainCamera").GetComponent<Camera> ().enabled);
 		Do ("wait 0.9");
 		Assert.True (Active ("arrow"));
 		Do ("wait 0.2");
