@@ -22,11 +22,11 @@ public class LevelSelectionScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("CurrentLevel", selectedLevel + 1);
 
 		GameObject tlocks = GameObject.Find ("Locks");
-		for (int i = 0; i < 15; i++) {
+		for (int i = 0; i < locks.Length; i++) {
 			locks [i] = tlocks.transform.GetChild (i).gameObject;
 		}
 
-		for (int i = 0; i < 15; i++) {
+		for (int i = 0; i < locks.Length; i++) {
 			locks [i].SetActive (true);
 		}
 		// Unlocks the first totalLevels entries, capped at 15.
