@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played through the host's own scenes and commands, as a player types them.
+/// Each part of the game played through the host's own scenes and commands, as a player types them.
 /// </summary>
 public class GameTests
 {
